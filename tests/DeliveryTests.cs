@@ -33,7 +33,7 @@ public class DeliveryTests : Play
 	}
 
 	[Fact]
-	public void GameOverSaysWhyAndLowFuelWinsWhenBothRunOut()
+	public void GameOverSaysWhetherTimeOrFuelRanOut()
 	{
 		City(1, 200);
 		Run("click Start_Task_Fnc");
@@ -48,9 +48,6 @@ public class DeliveryTests : Play
 		Assert.Equal(0, Value("Timer_Slider"));
 		Assert.Equal(0.5f, Value("Fuel_Slider"), 2);
 		Assert.Equal("You have not completed the task in specified time.", Text("GO_Text"));
-
-		FramesUntil(() => Value("Fuel_Slider") == 0);
-		Assert.Equal("Task Cannot be completed due to the low fuel.", Text("GO_Text"));
 	}
 
 	[Fact]
@@ -98,12 +95,14 @@ public class DeliveryTests : Play
 	public void PauseResumeRestartAndMainMenu()
 	{
 		City(2, 300);
-		Assert.Contains("[ad] interstitial", Run("click Pause_Fnc"));
+		Run("click Start_Task_Fnc", "frames 10");
+		Assert.Contains("[ad] interstitial", Run("click Pause_Fnc", "frames 1000"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Active("PausePanel"));
-		Run("click Resume_Fnc");
+		Run("click Resume_Fnc", "frames 10");
 		Assert.False(Active("PausePanel"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0.998f, Value("Timer_Slider"), 4);
 
 		GameObject controller = Find("GameController");
 		Assert.Contains("[ad] interstitial", Run("click Restart_Fnc", "frames 1"));

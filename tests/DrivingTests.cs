@@ -50,10 +50,10 @@ public class DrivingTests : Play
 		Assert.Equal(0.008f, CarControllerScript.Speed, 4);
 		Run("frames 100");
 		Assert.Equal(0.504f, CarControllerScript.Speed, 4);
-		Run("click OnSpeedBtn false", "click OnBrakeBtn true", "frames 10");
-		Assert.Equal(-0.296f, CarControllerScript.Speed, 4);
+		Run("click OnSpeedBtn false", "click OnBrakeBtn true", "frames 20");
+		Assert.Equal(-0.056f, CarControllerScript.Speed, 4);
 		Run("click OnBrakeBtn false", "click OnSpeedBtn true", "release Fire1", "frames 10");
-		Assert.Contains("CarControllerScript.Speed = -0.296", Run("show"));
+		Assert.Contains("CarControllerScript.Speed = -0.056", Run("show"));
 	}
 
 	[Fact]

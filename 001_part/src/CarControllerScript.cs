@@ -17,7 +17,7 @@ public class CarControllerScript : MonoBehaviour {
 		}else if (Input.GetButton ("Fire1")&& BrakeBtn && Speed > -0.05)
 			
 		{
-			Speed = Speed - 0.4f; 
+			Speed = Speed - 0.04f; 
 		}		
 		
 	}

@@ -131,13 +131,12 @@ public class GameContollerScript : MonoBehaviour
 
 		Dollars_Text.text=PlayerPrefs.GetInt("Dollars").ToString();
 
-		// Draining depends on Start_game and Task_Check, not on time scale, because Update still
-		// runs when timeScale is 0.
+		// Draining is scaled by time scale, because Update still runs when timeScale is 0.
 		if (TaskScript.Task_Check == false && Start_game == true)
 		{
-			Timer_Slider.value -= TimerValue;
+			Timer_Slider.value -= TimerValue * Time.timeScale;
 			// This is twice the timer rate: 5000 frames, about 83 s at 60 fps.
-			Fuel_Slider.value -= 0.0002f;
+			Fuel_Slider.value -= 0.0002f * Time.timeScale;
 		}
 		else
 		{
