@@ -159,7 +159,7 @@ public class GameContollerScript : MonoBehaviour
 		{
 			Time.timeScale = 0;
 			IngamePanel.SetActive(false);
-			GO_Text.text=GameOver_String[0].ToString();
+			GO_Text.text=GameOver_String[0];
 			GameOverPanel.SetActive(true);
 		}
 
@@ -167,7 +167,7 @@ public class GameContollerScript : MonoBehaviour
 		{
 			Time.timeScale = 0;
 			IngamePanel.SetActive(false);
-			GO_Text.text=GameOver_String[1].ToString();
+			GO_Text.text=GameOver_String[1];
 			GameOverPanel.SetActive(true);
 		}
 
@@ -185,47 +185,47 @@ public class GameContollerScript : MonoBehaviour
 			// after pickup shows index 3, the $300 text.
 			if (PlayerPrefs.GetInt("Task") == 1 && check == false)
 			{
-				Task_Text.text = Tasks_String[0].ToString();            
+				Task_Text.text = Tasks_String[0];            
 			}
 			else if (PlayerPrefs.GetInt("Task") == 1 && check == true)
 			{
-				Task_Text.text = Tasks_String[1].ToString();            
+				Task_Text.text = Tasks_String[1];            
 			}
 
 			if (PlayerPrefs.GetInt("Task") == 2 && check == false)
 			{
-				Task_Text.text = Tasks_String[0].ToString();            
+				Task_Text.text = Tasks_String[0];            
 			}
 			else if (PlayerPrefs.GetInt("Task") == 2 && check == true)
 			{
-				Task_Text.text = Tasks_String[2].ToString();            
+				Task_Text.text = Tasks_String[2];            
 			}
 
 			if (PlayerPrefs.GetInt("Task") == 3 && check == false)
 			{
-				Task_Text.text = Tasks_String[0].ToString();            
+				Task_Text.text = Tasks_String[0];            
 			}
 			else if (PlayerPrefs.GetInt("Task") == 3 && check == true)
 			{
-				Task_Text.text = Tasks_String[3].ToString();            
+				Task_Text.text = Tasks_String[3];            
 			}
 
 			if (PlayerPrefs.GetInt("Task") == 4 && check == false)
 			{
-				Task_Text.text = Tasks_String[0].ToString();            
+				Task_Text.text = Tasks_String[0];            
 			}
 			else if (PlayerPrefs.GetInt("Task") == 4 && check == true)
 			{
-				Task_Text.text = Tasks_String[4].ToString();            
+				Task_Text.text = Tasks_String[4];            
 			}
 
 			if (PlayerPrefs.GetInt("Task") == 5 && check == false)
 			{
-				Task_Text.text = Tasks_String[0].ToString();            
+				Task_Text.text = Tasks_String[0];            
 			}
 			else if (PlayerPrefs.GetInt("Task") == 5 && check == true)
 			{
-				Task_Text.text = Tasks_String[5].ToString();            
+				Task_Text.text = Tasks_String[5];            
 			}
 
 			TaskPanel.SetActive(true);
@@ -297,47 +297,47 @@ public class GameContollerScript : MonoBehaviour
 
 		if (PlayerPrefs.GetInt("Task") == 1 && check == false)
 		{
-			Task_Text.text = Tasks_String[0].ToString();            
+			Task_Text.text = Tasks_String[0];            
 		}
 		else if (PlayerPrefs.GetInt("Task") == 1 && check == true)
 		{
-			Task_Text.text = Tasks_String[1].ToString();            
+			Task_Text.text = Tasks_String[1];            
 		}
 
 		if (PlayerPrefs.GetInt("Task") == 2 && check == false)
 		{
-			Task_Text.text = Tasks_String[0].ToString();            
+			Task_Text.text = Tasks_String[0];            
 		}
 		else if (PlayerPrefs.GetInt("Task") == 2 && check == true)
 		{
-			Task_Text.text = Tasks_String[2].ToString();            
+			Task_Text.text = Tasks_String[2];            
 		}
 
 		if (PlayerPrefs.GetInt("Task") == 3 && check == false)
 		{
-			Task_Text.text = Tasks_String[0].ToString();            
+			Task_Text.text = Tasks_String[0];            
 		}
 		else if (PlayerPrefs.GetInt("Task") == 3 && check == true)
 		{
-			Task_Text.text = Tasks_String[3].ToString();            
+			Task_Text.text = Tasks_String[3];            
 		}
 
 		if (PlayerPrefs.GetInt("Task") == 4 && check == false)
 		{
-			Task_Text.text = Tasks_String[0].ToString();            
+			Task_Text.text = Tasks_String[0];            
 		}
 		else if (PlayerPrefs.GetInt("Task") == 4 && check == true)
 		{
-			Task_Text.text = Tasks_String[4].ToString();            
+			Task_Text.text = Tasks_String[4];            
 		}
 
 		if (PlayerPrefs.GetInt("Task") == 5 && check == false)
 		{
-			Task_Text.text = Tasks_String[0].ToString();            
+			Task_Text.text = Tasks_String[0];            
 		}
 		else if (PlayerPrefs.GetInt("Task") == 5 && check == true)
 		{
-			Task_Text.text = Tasks_String[5].ToString();            
+			Task_Text.text = Tasks_String[5];            
 		}
 
 		TaskPanel.SetActive(true);
