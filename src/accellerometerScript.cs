@@ -17,8 +17,7 @@ public class accellerometerScript : UnityEngine.MonoBehaviour {
 		forwardForce = mySlider.value;
 		// Thrust is along the object's own forward axis, scaled by the slider each physics step.
 		base.rigidbody.AddRelativeForce(0, 0, (normalizedSpeed * forwardForce));
-		var acceleration = UnityEngine.Input.acceleration;
-		var accelerometerFixed = FixAcceleration(acceleration);
+		var accelerometerFixed = FixAcceleration(UnityEngine.Input.acceleration);
 		// In landscape, device axes turn a quarter turn, so x and y swap with one sign flipped.
 		if (horizontalOrientation) {
 			var tempSwap = accelerometerFixed.x;
@@ -36,12 +35,10 @@ public class accellerometerScript : UnityEngine.MonoBehaviour {
 		base.transform.rotation = UnityEngine.Quaternion.Lerp(base.transform.rotation, target, sensitivity);
 	}
 	public virtual void CalibrateAccelerometer() {
-		var accel = UnityEngine.Input.acceleration;
 		// The inverse of this maps the current resting reading back onto (0, 0, -1), making it
 		// neutral.
-		var rotateQuaternion = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0, 0, -1), accel);
-		var matrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, rotateQuaternion, new UnityEngine.Vector3(1, 1, 1));
-		calibrationMatrix = matrix.inverse;
+		var rotateQuaternion = UnityEngine.Quaternion.FromToRotation(new UnityEngine.Vector3(0, 0, -1), UnityEngine.Input.acceleration);
+		calibrationMatrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, rotateQuaternion, new UnityEngine.Vector3(1, 1, 1)).inverse;
 		caliberationBox.SetActive(false);
 	}
 	public virtual UnityEngine.Vector3 FixAcceleration(UnityEngine.Vector3 accelerator) {
