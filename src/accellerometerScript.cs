@@ -41,8 +41,8 @@ public class accellerometerScript : UnityEngine.MonoBehaviour {
 		calibrationMatrix = UnityEngine.Matrix4x4.TRS(UnityEngine.Vector3.zero, rotateQuaternion, new UnityEngine.Vector3(1, 1, 1)).inverse;
 		caliberationBox.SetActive(false);
 	}
-	public virtual UnityEngine.Vector3 FixAcceleration(UnityEngine.Vector3 accelerator) {
-		return calibrationMatrix.MultiplyVector(accelerator);
+	public virtual UnityEngine.Vector3 FixAcceleration(UnityEngine.Vector3 acceleration) {
+		return calibrationMatrix.MultiplyVector(acceleration);
 	}
 	public virtual void Main() {
 	}
