@@ -143,9 +143,9 @@ namespace UnityEngine
 		{
 			foreach (Component component in o.components.ToArray())
 			{
-				if (component is MonoBehaviour)
+				if (component is MonoBehaviour script)
 				{
-					Send(component as MonoBehaviour, "OnTriggerEnter", other);
+					Send(script, "OnTriggerEnter", other);
 				}
 			}
 		}

@@ -53,9 +53,9 @@ namespace UnityEngine
 			component.gameObject = this;
 			component.name = name;
 			components.Add(component);
-			if (component is MonoBehaviour)
+			if (component is MonoBehaviour script)
 			{
-				Engine.Scripts.Add(component as MonoBehaviour);
+				Engine.Scripts.Add(script);
 			}
 			return component;
 		}
