@@ -147,7 +147,7 @@ public static class Program
 		game.GameOverPanel = Make("GameOverPanel", null, false);
 		game.GO_Text = Make("GO_Text", game.GameOverPanel).AddComponent<Text>();
 		game.Refill_Panel = Make("Refill_Panel", null, false);
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < game.Ware_Tasks.Length; i++)
 		{
 			game.Ware_Tasks[i] = Marker("Ware_" + (i + 1), "Ware", new Vector3(20 * (i + 1), 0, -30));
 			game.Dest_Tasks[i] = Marker("Dest_" + (i + 1), "Dest", new Vector3(-20 * (i + 1), 0, -60));
